@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Sends the bat flying right at a random speed the first time the player touches its trigger.
+/// </summary>
+[Serializable]
+public class BatMrg : MonoBehaviour
+{
+	public BatMrg()
+	{
+
+	}
+
+	public virtual void Start()
+	{
+		AnimBat = (Animator)(object)this.GetComponent(typeof(Animator));
+	}
+
+	public virtual void Update()
+	{
+		if ( flying )
+		{
+			this.transform.Translate(Vector3.right * (Time.deltaTime * speed));
+		}
+	}
+
+	public virtual void OnTriggerEnter( Collider col )
+	{
+		// The flying check makes the trigger fire once; later contacts are ignored.
+		if ( col.gameObject.tag == "Player" && !flying )
+		{
+			((AudioSource)(object)this.gameObject.GetComponent(typeof(AudioSource))).Play();
+			Vector3 position = this.transform.position;
+			{
+				// Drops the bat by up to 0.2 units so bats set off at slightly different heights.
+				float my_must_convert = this.transform.position.y - UnityEngine.Random.Range((float)0, 0.2f);
+				position.y = my_must_convert;
+				this.transform.position = position;
+			}
+			AnimBat.SetTrigger("fly");
+			flying = true;
+			// Integer Range excludes 5, so speed is 2, 3 or 4.
+			speed = UnityEngine.Random.Range(2, 5);
+		}
+	}
+
+	public Animator AnimBat;
+
+	public bool flying;
+
+	public float speed;
+}
