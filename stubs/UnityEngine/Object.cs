@@ -35,6 +35,7 @@ namespace UnityEngine {
             foreach (Component component in original.components.Skip(1)) {
                 Component field = (Component)component.MemberwiseClone();
                 field.gameObject = copy;
+                if (field is MonoBehaviour behaviour) behaviour.started = false;
                 copy.components.Add(field);
             }
             foreach (Transform child in original.transform.children) Copy(child.gameObject, copy.transform);
