@@ -17,7 +17,7 @@ public static class Scenes {
     }
 
     public static void Build(int index) {
-        if (index > 0) Level();
+        if (index > 0) Level(); else Menu();
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = "Untagged") {
@@ -36,6 +36,38 @@ public static class Scenes {
 
     static Text Text(string name, GameObject parent) => Make(name, parent).AddComponent<Text>();
     static Image Image(string name, GameObject parent) => Make(name, parent).AddComponent<Image>();
+
+    static void Menu() {
+        GameObject camera = Make("Main Camera", null, 0, 0, -10, "MainCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraMgr>().Positions = new[] { new Vector3(0, 0, -10), new Vector3(20, 0, -10), new Vector3(40, 0, -10) };
+        Make("EventSystem").AddComponent<EventSystem>();
+        Make("Splash").AddComponent<srcSplash>();
+
+        GameObject world = Make("World1", tag: "World1");
+        srcLevelSelectorController selector = world.AddComponent<srcLevelSelectorController>();
+        selector.GroupLevelContainer = Make("Levels", world);
+        // Levels 1 and 2 on the first page, level 3 on the second, 660 units to the right.
+        foreach (int level in new[] { 1, 2, 3 }) {
+            GameObject button = Make(level.ToString(), selector.GroupLevelContainer, level < 3 ? level * 200 : 660);
+            srcButtonLevel script = button.AddComponent<srcButtonLevel>();
+            button.AddComponent<Animator>();
+            script.MaxTime = MaxTime;
+            script.Star3Max = Star3;
+            script.Star2Max = Star2;
+            script.Star1Max = Star1;
+            script.LevelName = Text("Name", button);
+            script.Record = Text("Record", button);
+            script.Star1 = Image("Star1", button);
+            script.Star2 = Image("Star2", button);
+            script.Star3 = Image("Star3", button);
+            script.Egg = Image("Egg", button);
+            script.Lock = Image("Lock", button);
+            script.Holder = Image("Holder", button);
+        }
+        selector.btnW1L1 = GameObject.Find("1");
+        selector.btnW1L2 = GameObject.Find("3");
+    }
 
     static void Level() {
         GameObject player = Box(Make("Player", tag: "Player"));

@@ -2,21 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 // The level scene as the example builds it, played frame by frame.
-public class LevelTests : IDisposable {
-    readonly string folder = Directory.CreateTempSubdirectory().FullName;
+public class LevelTests : SceneTest {
     ControllerMgr player;
 
-    public LevelTests() => Scenes.Setup(folder);
-    public void Dispose() => Directory.Delete(folder, true);
-
     void Load(int index = 1) {
-        Application.LoadLevel(index);
-        Engine.Frame();
+        Load(index, 1);
         player = GameObject.FindGameObjectWithTag("Player")?.GetComponent<ControllerMgr>();
     }
 
@@ -26,7 +20,6 @@ public class LevelTests : IDisposable {
         return player.transform.position.x - before;
     }
 
-    static GameObject Selected => GameObject.Find("EventSystem").GetComponent<EventSystem>().currentSelectedGameObject;
     int LitStars => new[] { player.Star1, player.Star2, player.Star3 }.Count(s => s.color.r == 1);
 
     [Fact]
