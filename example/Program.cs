@@ -11,7 +11,7 @@ public static class Program {
         Scenes.Setup(Path.GetFullPath(args[0]));
         Directory.CreateDirectory(Application.persistentDataPath);
         Application.LoadLevel(0);
-        Engine.Frames(2);
+        Engine.Frames(5);
         ShowMenu();
 
         srcLevelSelectorController world = GameObject.Find("World1").GetComponent<srcLevelSelectorController>();
@@ -39,7 +39,7 @@ public static class Program {
         Engine.Frame();
         Console.WriteLine($"Next level: level {Application.loadedLevel} loaded; back to the menu");
         GameObject.FindGameObjectWithTag("Player").GetComponent<ControllerMgr>().FuncExitToMainMenu();
-        Engine.Frames(2);
+        Engine.Frames(5);
         ShowMenu();
     }
 
@@ -56,5 +56,8 @@ public static class Program {
             Console.WriteLine($"  button {level}: {shown}");
         }
         Console.WriteLine($"  World 1 stars: {GameObject.Find("World1").GetComponent<srcLevelSelectorController>().starworld1count}");
+        Console.WriteLine("  Online records (level | best | yours):");
+        foreach (GameObject line in GameObject.FindGameObjectsWithTag("Record_Line"))
+            Console.WriteLine("    " + string.Join(" | ", Enumerable.Range(1, 3).Select(i => line.transform.GetChild(i).GetComponent<Text>().text)));
     }
 }

@@ -67,6 +67,13 @@ public static class Scenes {
         }
         selector.btnW1L1 = GameObject.Find("1");
         selector.btnW1L2 = GameObject.Find("3");
+
+        // Made after the buttons, so that Data.cjr is there when it starts.
+        RecordsLoader records = Make("Records").AddComponent<RecordsLoader>();
+        records.record_table = Make("Table", records.gameObject);
+        records.record_line = Engine.Asset(Make("Line", tag: "Record_Line"));
+        Image("Back", records.record_line);
+        foreach (string column in new[] { "Level", "Best", "Yours" }) Text(column, records.record_line);
     }
 
     static void Level() {
