@@ -16,7 +16,7 @@ public static class Scenes {
         Application.persistentDataPath = saveFolder;
     }
 
-    public static void Build(int index) {
+    static void Build(int index) {
         if (index > 0) Level(); else Menu();
     }
 
@@ -156,9 +156,7 @@ public static class Scenes {
         Text("YourBestText", passed);
         Make("Restart", Make("Level Failed", end));
 
-        GameObject fps = Make("FPS", Make("Debug", canvas));
-        fps.AddComponent<Text>();
-        fps.AddComponent<FramesPerSecond>();
+        Text("FPS", Make("Debug", canvas)).gameObject.AddComponent<FramesPerSecond>();
         return canvas;
     }
 }

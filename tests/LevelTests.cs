@@ -29,9 +29,14 @@ public class LevelTests : SceneTest {
         Assert.Equal(1f / 15, Step(), 4);
         Assert.False(player.burst.active);
         Input.buttons.Add("Fire1");
-        Assert.Equal(1f / 7, Step(), 4);
+        Input.axes["Horizontal"] = -1;
+        Assert.Equal(-1f / 7, Step(), 4);
         Assert.True(player.burst.active);
         Input.axes.Clear();
+        player.MoveRightKeyboard();
+        player.MoveRightKeyboard();
+        player.MoveLeftKeyboard();
+        Assert.Equal(1f / 15 - 1f / 7 + 0.1f, player.transform.position.x, 4);
         Input.acceleration = new Vector3(0.25f, 0, 0);
         Assert.Equal(0.05f, Step(), 4);
         Assert.False(player.burst.active);

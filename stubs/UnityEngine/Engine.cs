@@ -91,11 +91,10 @@ namespace UnityEngine {
         internal static IEnumerable<GameObject> Tree(GameObject root) =>
             root.transform.children.SelectMany(c => Tree(c.gameObject)).Prepend(root);
 
-        static List<MonoBehaviour> Behaviours() =>
-            scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-
-        internal static List<Collider> Colliders() =>
-            scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+        // The components of the given type on the active objects of the scene.
+        static List<T> Active<T>() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+        static List<MonoBehaviour> Behaviours() => Active<MonoBehaviour>();
+        internal static List<Collider> Colliders() => Active<Collider>().Where(c => c.enabled).ToList();
 
         // Messages go by name to enabled behaviours of active objects.
         static void Send(MonoBehaviour b, string message, params object[] args) {
