@@ -2,7 +2,6 @@
 // preferences, physics, camera, animator, audio and WWW, as src/ calls them. It is not Unity's code.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Net.Http;
 
 namespace UnityEngine {
@@ -28,7 +27,7 @@ namespace UnityEngine {
         public Vector2 position;
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WindowsPlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
     public static class Application {
         public static int targetFrameRate;
