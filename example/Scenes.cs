@@ -92,7 +92,7 @@ public static class Scenes {
         controller.RightTouch = Box(Make("RightTouch", camera, 5, 0, 5), 5, 10, true);
 
         Make("EventSystem").AddComponent<EventSystem>();
-        Make("Canvas");
+        Canvas();
         controller.CanvasPrefab = Engine.Asset(Canvas());
         GameObject sensitivity = Make("Sensitivity");
         controller.SliderSens = sensitivity.AddComponent<Slider>();

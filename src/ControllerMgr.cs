@@ -30,7 +30,7 @@ public class ControllerMgr : MonoBehaviour
 		GameObject game = GameObject.Find("Canvas");
 		if ( (UnityEngine.Object)game != (UnityEngine.Object)null )
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)game);
+			UnityEngine.Object.DestroyImmediate((UnityEngine.Object)game);
 		}
 		// On Android and iOS no UI element is preselected for controller navigation.
 		if ( Application.platform == RuntimePlatform.Android )

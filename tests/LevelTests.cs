@@ -66,7 +66,7 @@ public class LevelTests : SceneTest {
     [Fact]
     public void First_frame_replaces_the_canvas_with_the_in_game_screen_and_debug_panel_by_preference() {
         Load();
-        Assert.Same(GameObject.Find("Canvas"), GameObject.Find("/Canvas/In-Game").transform.parent.gameObject);
+        Assert.Same(GameObject.Find("Canvas"), player.CanvasInGame.transform.parent.gameObject);
         Assert.True(player.CanvasInGame.active);
         Assert.False(player.CanvasPause.active || player.CanvasPassed.active || player.CanvasFailed.active || player.CanvasDebug.active);
         Assert.False(player.BtnSound.enabled);

@@ -15,6 +15,7 @@ namespace UnityEngine {
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<Repeat> repeats = new List<Repeat>();
         internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
+        internal static readonly List<GameObject> doomed = new List<GameObject>();
         internal static int pending = -1;
         static List<(Collider, Collider)> touching = new List<(Collider, Collider)>();
 
@@ -30,6 +31,7 @@ namespace UnityEngine {
             repeats.Clear();
             routines.Clear();
             touching.Clear();
+            doomed.Clear();
             Scenes.Clear();
             pending = -1;
             Time.time = 0;
@@ -56,7 +58,7 @@ namespace UnityEngine {
         // One frame of 0.02 s.
         public static void Frame() {
             if (pending >= 0) {
-                foreach (GameObject old in scene.ToList()) Object.Destroy(old);
+                foreach (GameObject old in scene.ToList()) Object.DestroyImmediate(old);
                 repeats.Clear();
                 routines.Clear();
                 touching.Clear();
@@ -86,6 +88,8 @@ namespace UnityEngine {
             }
             foreach ((MonoBehaviour owner, IEnumerator routine) r in routines.ToList())
                 if (r.owner.destroyed || !r.routine.MoveNext()) routines.Remove(r);
+            foreach (GameObject gone in doomed.ToList()) Object.DestroyImmediate(gone);
+            doomed.Clear();
         }
 
         internal static IEnumerable<GameObject> Tree(GameObject root) =>

@@ -42,7 +42,10 @@ namespace UnityEngine {
             return copy;
         }
 
-        public static void Destroy(Object obj) {
+        // As in Unity, Destroy takes effect at the end of the frame; DestroyImmediate at once.
+        public static void Destroy(Object obj) => Engine.doomed.Add((GameObject)obj);
+
+        public static void DestroyImmediate(Object obj) {
             GameObject gone = (GameObject)obj;
             gone.transform.parent = null;
             foreach (GameObject part in Engine.Tree(gone).ToList()) {
