@@ -3,6 +3,7 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
     private string baseURL;
     private string[] records;
     private string[] local_records;
+    private System.Collections.Generic.List<int> uploaded = new System.Collections.Generic.List<int>();
     public UnityEngine.GameObject record_line;
     public UnityEngine.GameObject record_table;
     public UnityEngine.Sprite android_image;
@@ -62,8 +63,10 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
                 records[i] = records[i].Split(new char[]{" "[0]})[((System.Array)records[i].Split(new char[]{" "[0]})).Length - 1];
                 if (records[i] == string.Empty) records[i] = "999.999";
                 // Uploads only when the local time beats the server time by more than 0.0001, so
-                // equal times read back as floats do not trigger a send.
-                if (!(float.Parse(local_records[i]) >= float.Parse(records[i]) - 0.0001f)) {
+                // equal times read back as floats do not trigger a send, and only once per level, so
+                // a failed or unkept upload is not sent again and again.
+                if (!(float.Parse(local_records[i]) >= float.Parse(records[i]) - 0.0001f) && !uploaded.Contains(i)) {
+                    uploaded.Add(i);
                     string platform = null;
                     platform = ((UnityEngine.RuntimePlatform)UnityEngine.Application.platform).ToString();
                     // Maps Unity's platform name to the label the server rows carry; any other

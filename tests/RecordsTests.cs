@@ -15,9 +15,11 @@ public class RecordsTests : SceneTest {
         WebApplication server = RecordsServer.Create("http://127.0.0.1:0", 3);
         await server.StartAsync();
         HttpClient.DefaultProxy = new WebProxy(server.Urls.First());
-        File.WriteAllLines(folder + "/Data.cjr", Enumerable.Repeat("999.999", 149).Prepend("5.6800"));
+        SaveLevel1();
         return server;
     }
+
+    void SaveLevel1() => File.WriteAllLines(folder + "/Data.cjr", Enumerable.Repeat("999.999", 149).Prepend("5.6800"));
 
     static string[] FirstLine() => Enumerable.Range(1, 3).Select(i => GameObject.FindGameObjectWithTag("Record_Line").transform.GetChild(i).GetComponent<Text>().text).ToArray();
 
@@ -45,5 +47,15 @@ public class RecordsTests : SceneTest {
         Engine.Frames(3);
         Assert.False(before == null);
         Assert.Equal(new[] { "1", " bo 3.5", "5.6800" }, FirstLine());
+    }
+
+    [Fact]
+    public void With_no_server_the_upload_is_tried_once_and_the_table_stays() {
+        SaveLevel1();
+        Load(0, 4);
+        GameObject line = GameObject.FindGameObjectWithTag("Record_Line");
+        Engine.Frames(4);
+        Assert.False(line == null);
+        Assert.Equal(new[] { "1", "", "5.6800" }, FirstLine());
     }
 }
