@@ -25,7 +25,7 @@ public class FramesPerSecond : MonoBehaviour
 		timeleft -= Time.deltaTime;
 		// Each frame adds its instantaneous rate, so the shown value is a mean of per-frame rates;
 		// at timeScale 0 it adds zero.
-		accum += Time.timeScale / Time.deltaTime;
+		accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
 		++frames;
 		if ( !(timeleft > 0) )
 		{
