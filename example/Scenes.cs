@@ -92,6 +92,7 @@ public static class Scenes {
         controller.RightTouch = Box(Make("RightTouch", camera, 5, 0, 5), 5, 10, true);
 
         Make("EventSystem").AddComponent<EventSystem>();
+        // A copy of the UI left in the scene, which ControllerMgr replaces on the first frame.
         Canvas();
         controller.CanvasPrefab = Engine.Asset(Canvas());
         GameObject sensitivity = Make("Sensitivity");
