@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityEngine.UI;
 
 /// <summary>
@@ -29,15 +28,10 @@ public class FramesPerSecond : MonoBehaviour
 		++frames;
 		if ( !(timeleft > 0) )
 		{
-			Text text = (UnityEngine.UI.Text)(object)this.gameObject.GetComponent(typeof(Text));
-			object arg;
-			{
-				string text_must_convert = "FPS: ";
-				// Example: 30 frames summing 1800 show "FPS: 60.00".
-				float num = accum / frames;
-				arg = RuntimeServices.op_Addition(text_must_convert, num.ToString("f2"));
-			}
-			text.text = (string)arg;
+			Text text = (Text)this.gameObject.GetComponent(typeof(Text));
+			// Example: 30 frames summing 1800 show "FPS: 60.00".
+			float num = accum / frames;
+			text.text = "FPS: " + num.ToString("f2");
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;
