@@ -14,7 +14,7 @@ public class ControllerMgr : MonoBehaviour
 		DebugMode = true;
 		accelerationDivider = 7;
 		ExternalOutput = true;
-		star_locked_color = new Vector4((float)0.301, (float)0.301, (float)0.301, 1);
+		star_locked_color = new Vector4(0.301f, 0.301f, 0.301f, 1);
 	}
 
 	public virtual void Awake()
@@ -27,10 +27,10 @@ public class ControllerMgr : MonoBehaviour
 	{
 		// Removes any Canvas left in the scene so createAndInstantiateUI builds a fresh one with
 		// the expected paths.
-		GameObject game = GameObject.Find("Canvas");
-		if ( (UnityEngine.Object)game != (UnityEngine.Object)null )
+		GameObject oldCanvas = GameObject.Find("Canvas");
+		if ( oldCanvas != null )
 		{
-			UnityEngine.Object.DestroyImmediate((UnityEngine.Object)game);
+			UnityEngine.Object.DestroyImmediate(oldCanvas);
 		}
 		// On Android and iOS no UI element is preselected for controller navigation.
 		if ( Application.platform == RuntimePlatform.Android )
@@ -43,7 +43,7 @@ public class ControllerMgr : MonoBehaviour
 		}
 		// A missing key reads as 0, so DebugMode is false unless set to 1, overriding the
 		// constructor's true.
-		DebugMode = ((int)PlayerPrefs.GetInt("DebugMode") == 1);
+		DebugMode = (PlayerPrefs.GetInt("DebugMode") == 1);
 	}
 
 	public virtual void Update()
@@ -56,10 +56,10 @@ public class ControllerMgr : MonoBehaviour
 		{
 			CanvasInGame.active = false;
 			CanvasPause.active = true;
-			GameObject game = GameObject.Find("/Canvas/GamePaused/PauseScreen/Play");
+			GameObject playButton = GameObject.Find("/Canvas/GamePaused/PauseScreen/Play");
 			if ( ExternalOutput )
 			{
-				myEventSystem.GetComponent<EventSystem>().SetSelectedGameObject(game);
+				myEventSystem.GetComponent<EventSystem>().SetSelectedGameObject(playButton);
 			}
 			// Zero timeScale stops FixedUpdate, so movement halts; Update still runs to detect
 			// unpausing.
@@ -78,10 +78,10 @@ public class ControllerMgr : MonoBehaviour
 			CanvasPassed.active = true;
 			CanvasInGame.active = false;
 			burst.active = false;
-			GameObject game2 = GameObject.Find("/Canvas/GameEnd/Level Passed/NextLevel");
+			GameObject nextLevelButton = GameObject.Find("/Canvas/GameEnd/Level Passed/NextLevel");
 			if ( ExternalOutput )
 			{
-				myEventSystem.GetComponent<EventSystem>().SetSelectedGameObject(game2);
+				myEventSystem.GetComponent<EventSystem>().SetSelectedGameObject(nextLevelButton);
 			}
 		}
 		else if ( (GameFailed && !CanvasFailed.active) )
@@ -89,22 +89,20 @@ public class ControllerMgr : MonoBehaviour
 			// Colliders are disabled so nothing else hits the player while the death animation
 			// plays.
 			this.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-			int go = 0;
-			Collider[] collide_component = this.GetComponents<Collider>();
-			int collide_length = ((System.Array)collide_component).Length;
-			for (;go < collide_length; go++)
+			Collider[] colliders = this.GetComponents<Collider>();
+			for (int i = 0; i < colliders.Length; i++)
 			{
-				collide_component[go].enabled = false;
+				colliders[i].enabled = false;
 			}
-			((Animator)(object)this.gameObject.GetComponent(typeof(Animator))).SetTrigger("morre");
+			((Animator)this.gameObject.GetComponent(typeof(Animator))).SetTrigger("morre");
 			SoundDie.Play();
 			CanvasFailed.active = true;
 			CanvasInGame.active = false;
 			burst.active = false;
-			GameObject game3 = GameObject.Find("/Canvas/GameEnd/Level Failed/Restart");
+			GameObject restartButton = GameObject.Find("/Canvas/GameEnd/Level Failed/Restart");
 			if ( ExternalOutput )
 			{
-				myEventSystem.GetComponent<EventSystem>().SetSelectedGameObject(game3);
+				myEventSystem.GetComponent<EventSystem>().SetSelectedGameObject(restartButton);
 			}
 		}
 	}
@@ -112,7 +110,7 @@ public class ControllerMgr : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		// No movement while paused, ended or playing the teleport-in animation.
-		if ( GamePause || GamePassed || GameFailed || ((Animator)(object)this.gameObject.GetComponent(typeof(Animator))).GetCurrentAnimatorStateInfo(0).IsName("PlayerTelerportIn") )
+		if ( GamePause || GamePassed || GameFailed || ((Animator)this.gameObject.GetComponent(typeof(Animator))).GetCurrentAnimatorStateInfo(0).IsName("PlayerTelerportIn") )
 		{
 			return;
 		}
@@ -128,20 +126,19 @@ public class ControllerMgr : MonoBehaviour
 		// MoveBurst.
 		if ( Input.touchCount > 0 )
 		{
-			int i = 0;
-			for (;i < Input.touchCount; i++)
+			for (int i = 0; i < Input.touchCount; i++)
 			{
 				Touch touch = Input.GetTouch(i);
 				Ray ray = Camera.main.ScreenPointToRay(touch.position);
 				RaycastHit hit = default(RaycastHit);
-				if ( Physics.Raycast(ray, out hit, (float)50) )
+				if ( Physics.Raycast(ray, out hit, 50) )
 				{
-					if ( (UnityEngine.Object)hit.collider.gameObject == (UnityEngine.Object)LeftTouch.gameObject )
+					if ( hit.collider.gameObject == LeftTouch.gameObject )
 					{
 						burst.active = true;
 						MoveBurst();
 					}
-					if ( (UnityEngine.Object)hit.collider.gameObject == (UnityEngine.Object)RightTouch.gameObject )
+					if ( hit.collider.gameObject == RightTouch.gameObject )
 					{
 						burst.active = true;
 						MoveBurst();
@@ -313,20 +310,19 @@ public class ControllerMgr : MonoBehaviour
 		}
 		FinalTime.text = time.ToString();
 		BestTime.text = bestTimeSet.ToString();
-		((Animator)(object)this.gameObject.GetComponent(typeof(Animator))).SetTrigger("out");
+		((Animator)this.gameObject.GetComponent(typeof(Animator))).SetTrigger("out");
 		// star 0 locks all three, 1 locks two, 2 locks one; 3 or more leaves all lit.
 		if ( !(Star1 == null) && !(Star2 == null) && !(Star3 == null) )
 		{
-			int switch_on = star;
-			if ( 0 == switch_on )
+			if ( 0 == star )
 			{
 				Star1.color = Star2.color = Star3.color = (Color)star_locked_color;
 			}
-			else if ( 1 == switch_on )
+			else if ( 1 == star )
 			{
 				Star2.color = Star3.color = (Color)star_locked_color;
 			}
-			else if ( 2 == switch_on )
+			else if ( 2 == star )
 			{
 				Star3.color = (Color)star_locked_color;
 			}
@@ -337,7 +333,7 @@ public class ControllerMgr : MonoBehaviour
 
 	public virtual void self_destroy()
 	{
-		UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		UnityEngine.Object.Destroy(this.gameObject);
 	}
 
 	public virtual void setNewSens()
@@ -352,9 +348,9 @@ public class ControllerMgr : MonoBehaviour
 	/// </summary>
 	public virtual void createAndInstantiateUI()
 	{
-		if ( (UnityEngine.Object)CanvasInGame == (UnityEngine.Object)null )
+		if ( CanvasInGame == null )
 		{
-			GameObject canvas = UnityEngine.Object.Instantiate( (GameObject)CanvasPrefab );
+			GameObject canvas = UnityEngine.Object.Instantiate( CanvasPrefab );
 			myEventSystem = GameObject.Find("EventSystem");
 			canvas.name = "Canvas";
 			CanvasInGame = GameObject.Find("/Canvas/In-Game");
@@ -372,15 +368,8 @@ public class ControllerMgr : MonoBehaviour
 			CanvasPassed.SetActive(false);
 			CanvasFailed.SetActive(false);
 			CanvasDebug.SetActive(false);
-			ControllerMgr controllerMgr = this;
-			bool flag;
 			// Sound counts as on when the preference is "yes" or unset.
-			flag = (PlayerPrefs.GetString("soundfx") == "yes");
-			if ( !flag )
-			{
-				flag = (PlayerPrefs.GetString("soundfx") == string.Empty);
-			}
-			controllerMgr.playSoundfx = flag;
+			playSoundfx = PlayerPrefs.GetString("soundfx") == "yes" || PlayerPrefs.GetString("soundfx") == string.Empty;
 			if ( !playSoundfx )
 			{
 				BtnSound.enabled = true;
