@@ -15,9 +15,8 @@ public class AcidMgr : MonoBehaviour
 		// Range excludes 7, starting at once.
 		if ( StarTime == 0 && Interval == 0 )
 		{
-			int num = default(int);
-			num = UnityEngine.Random.Range(2, 7);
-			InvokeRepeating("SpawnDrop", (float)0, (float)num);
+			int num = UnityEngine.Random.Range(2, 7);
+			InvokeRepeating("SpawnDrop", 0, num);
 		}
 		else
 		{
@@ -33,7 +32,7 @@ public class AcidMgr : MonoBehaviour
 	public virtual void SpawnDrop()
 	{
 		// The drop takes this object's rotation, not DropPoint's.
-		UnityEngine.Object.Instantiate((UnityEngine.Object)Drop, DropPoint.transform.position, this.transform.rotation);
+		UnityEngine.Object.Instantiate(Drop, DropPoint.transform.position, this.transform.rotation);
 	}
 
 	public GameObject Drop;

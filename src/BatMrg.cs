@@ -14,7 +14,7 @@ public class BatMrg : MonoBehaviour
 
 	public virtual void Start()
 	{
-		AnimBat = (Animator)(object)this.GetComponent(typeof(Animator));
+		AnimBat = (Animator)this.GetComponent(typeof(Animator));
 	}
 
 	public virtual void Update()
@@ -30,12 +30,12 @@ public class BatMrg : MonoBehaviour
 		// The flying check makes the trigger fire once; later contacts are ignored.
 		if ( col.gameObject.tag == "Player" && !flying )
 		{
-			((AudioSource)(object)this.gameObject.GetComponent(typeof(AudioSource))).Play();
+			((AudioSource)this.gameObject.GetComponent(typeof(AudioSource))).Play();
 			Vector3 position = this.transform.position;
 			{
 				// Drops the bat by up to 0.2 units so bats set off at slightly different heights.
-				float my_must_convert = this.transform.position.y - UnityEngine.Random.Range((float)0, 0.2f);
-				position.y = my_must_convert;
+				float py = this.transform.position.y - UnityEngine.Random.Range(0, 0.2f);
+				position.y = py;
 				this.transform.position = position;
 			}
 			AnimBat.SetTrigger("fly");

@@ -15,7 +15,7 @@ public class CameraFollow : MonoBehaviour
     public virtual void Start()
 	{
 		camera_zoom_out = false;
-		Player = (ControllerMgr)(object)Target.GetComponent(typeof(ControllerMgr));
+		Player = (ControllerMgr)Target.GetComponent(typeof(ControllerMgr));
 	}
 
 	public virtual void FixedUpdate()
@@ -53,14 +53,14 @@ public class CameraFollow : MonoBehaviour
 			// Default framing: y 1.5, z -10; zoomed out uses y 3.4, z -20.
 			Vector3 position4 = this.transform.position;
 			{
-				float pay = UnityEngine.Mathf.Lerp(this.transform.position.y, 1.5f, 5 * Time.deltaTime);
-				position4.y = pay;
+				float py = UnityEngine.Mathf.Lerp(this.transform.position.y, 1.5f, 5 * Time.deltaTime);
+				position4.y = py;
 				this.transform.position = position4;
 			}
 			Vector3 position5 = this.transform.position;
 			{
-				float paz = UnityEngine.Mathf.Lerp(this.transform.position.z, -10, 5 * Time.deltaTime);
-				position5.z = paz;
+				float pz = UnityEngine.Mathf.Lerp(this.transform.position.z, -10, 5 * Time.deltaTime);
+				position5.z = pz;
 				this.transform.position = position5;
 			}
 		}

@@ -34,9 +34,8 @@ public class CloudMgr : MonoBehaviour
 		// Past x -30 the cloud jumps back to x 65, a 95-unit loop.
 		if ( !(this.gameObject.transform.position.x >= -30) )
 		{
-			int flank = 65;
 			Vector3 position2 = this.gameObject.transform.position;
-			position2.x = flank;
+			position2.x = 65;
 			this.gameObject.transform.position = position2;
 		}
 	}

@@ -66,44 +66,38 @@ public class LavaMgr : MonoBehaviour
 		if ( !(L1.transform.localPosition.y < 0) )
 		{
 			// Same reset height for all six; changing it for one breaks the shared cycle length.
-			float localPosition7 = -0.77f;
 			Vector3 localPosition8 = L1.transform.localPosition;
-			localPosition8.y = localPosition7;
+			localPosition8.y = -0.77f;
 			L1.transform.localPosition = localPosition8;
 		}
 		if ( !(L2.transform.localPosition.y < 0) )
 		{
-			float localPosition9 = -0.77f;
 			Vector3 localPosition10 = L2.transform.localPosition;
-			localPosition10.y = localPosition9;
+			localPosition10.y = -0.77f;
 			L2.transform.localPosition = localPosition10;
 		}
 		if ( !(L3.transform.localPosition.y < 0) )
 		{
-			float localPosition11 = -0.77f;
 			Vector3 localPosition12 = L3.transform.localPosition;
-			localPosition12.y = localPosition11;
+			localPosition12.y = -0.77f;
 			L3.transform.localPosition = localPosition12;
 		}
 		if ( !(L4.transform.localPosition.y < 0) )
 		{
-			float localPosition13 = -0.77f;
 			Vector3 localPosition14 = L4.transform.localPosition;
-			localPosition14.y = localPosition13;
+			localPosition14.y = -0.77f;
 			L4.transform.localPosition = localPosition14;
 		}
 		if ( !(L5.transform.localPosition.y < 0) )
 		{
-			float localPosition15 = -0.77f;
 			Vector3 localPosition16 = L5.transform.localPosition;
-			localPosition16.y = localPosition15;
+			localPosition16.y = -0.77f;
 			L5.transform.localPosition = localPosition16;
 		}
 		if ( !(L6.transform.localPosition.y < 0) )
 		{
-			float localPosition17 = -0.77f;
 			Vector3 localPosition18 = L6.transform.localPosition;
-			localPosition18.y = localPosition17;
+			localPosition18.y = -0.77f;
 			L6.transform.localPosition = localPosition18;
 		}
 	}
