@@ -10,14 +10,14 @@ public class CameraMgr : UnityEngine.MonoBehaviour {
         CompletedLevels = new System.Collections.Generic.List<int>();
     }
     public virtual void Start() {
-        PositionTarget = ((UnityEngine.Component)this).transform.position;
+        PositionTarget = transform.position;
     }
     /// <summary>
     /// Eases toward the chosen position, covering 4 × deltaTime of the remaining gap per frame, as
     /// the level container does.
     /// </summary>
     public virtual void Update() {
-        ((UnityEngine.Component)this).transform.position = UnityEngine.Vector3.Lerp(((UnityEngine.Component)this).transform.position, PositionTarget, 4f * UnityEngine.Time.deltaTime);
+        transform.position = UnityEngine.Vector3.Lerp(transform.position, PositionTarget, 4f * UnityEngine.Time.deltaTime);
     }
     public virtual void updateNextLevel(int level) => CompletedLevels.Add(level);
     /// <summary>

@@ -16,9 +16,8 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
     /// local line i.
     /// </summary>
     public virtual void Start() {
-        RecordsLoader loader = this;
         baseURL = "http://www.studio.example/dinohop/";
-        loader.GetLocalRecords();
+        GetLocalRecords();
         GetRecords();
     }
     public virtual void Update() {
@@ -34,7 +33,7 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
         UnityEngine.WWW w = new UnityEngine.WWW(baseURL + "getData_DinoHop.php", form);
         yield return w;
         string recs = System.Text.Encoding.UTF7.GetString(w.bytes);
-        records = recs.Split(new char[]{"%"[0]});
+        records = recs.Split('%');
         StartCoroutine_Auto(UpdateUI());
     }
     /// <summary>
@@ -42,9 +41,8 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual System.Collections.IEnumerator UpdateUI() {
         int i = 0;
-        while (i < ((System.Array)records).Length) {
-            UnityEngine.GameObject aux = null;
-            aux = (UnityEngine.GameObject)(object)UnityEngine.Object.Instantiate(record_line, new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity);
+        while (i < records.Length) {
+            UnityEngine.GameObject aux = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(record_line, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
             aux.gameObject.transform.parent = record_table.transform;
             aux.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
             aux.transform.localPosition = new UnityEngine.Vector3((float)0, (float)(-15), (float)0);
@@ -54,21 +52,20 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
             aux.transform.localPosition = position;
             // Only the first platform word found is stripped before the row is displayed.
             if (records[i].Contains("Android")) records[i] = records[i].Replace("Android", string.Empty); else if (records[i].Contains("Apple")) records[i] = records[i].Replace("Apple", string.Empty); else if (records[i].Contains("Steam")) records[i] = records[i].Replace("Steam", string.Empty);
-            ((UnityEngine.UI.Text)(object)((UnityEngine.Component)aux.transform.GetChild(1)).GetComponent(typeof(UnityEngine.UI.Text))).text = (i + 1).ToString();
-            ((UnityEngine.UI.Text)(object)((UnityEngine.Component)aux.transform.GetChild(2)).GetComponent(typeof(UnityEngine.UI.Text))).text = records[i];
+            ((UnityEngine.UI.Text)aux.transform.GetChild(1).GetComponent(typeof(UnityEngine.UI.Text))).text = (i + 1).ToString();
+            ((UnityEngine.UI.Text)aux.transform.GetChild(2).GetComponent(typeof(UnityEngine.UI.Text))).text = records[i];
             if (local_records[i] != "999.999") {
-                ((UnityEngine.UI.Text)(object)((UnityEngine.Component)aux.transform.GetChild(3)).GetComponent(typeof(UnityEngine.UI.Text))).text = local_records[i];
+                ((UnityEngine.UI.Text)aux.transform.GetChild(3).GetComponent(typeof(UnityEngine.UI.Text))).text = local_records[i];
                 // The server time is the last space-separated word of the row; an empty word is
                 // treated as no time.
-                records[i] = records[i].Split(new char[]{" "[0]})[((System.Array)records[i].Split(new char[]{" "[0]})).Length - 1];
+                records[i] = records[i].Split(' ')[records[i].Split(' ').Length - 1];
                 if (records[i] == string.Empty) records[i] = "999.999";
                 // Uploads only when the local time beats the server time by more than 0.0001, so
                 // equal times read back as floats do not trigger a send, and only once per level, so
                 // a failed or unkept upload is not sent again and again.
                 if (!(float.Parse(local_records[i]) >= float.Parse(records[i]) - 0.0001f) && !uploaded.Contains(i)) {
                     uploaded.Add(i);
-                    string platform = null;
-                    platform = ((UnityEngine.RuntimePlatform)UnityEngine.Application.platform).ToString();
+                    string platform = UnityEngine.Application.platform.ToString();
                     // Maps Unity's platform name to the label the server rows carry; any other
                     // platform is sent under Unity's own name.
                     if (platform == "IPhonePlayer") platform = "Apple"; else if (platform == "WindowsPlayer" || platform == "WindowsEditor" || platform == "WP8Player" || platform == "OSXEditor" || platform == "OSXPlayer" || platform == "OSXWebPlayer" || platform == "OSXDashboardPlayer") platform = "Steam"; else if (platform == "Android") platform = "Android";
@@ -85,7 +82,7 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
                     ResetInterface();
                     break;
                 }
-            } else ((UnityEngine.UI.Text)(object)((UnityEngine.Component)aux.transform.GetChild(3)).GetComponent(typeof(UnityEngine.UI.Text))).text = "0";
+            } else ((UnityEngine.UI.Text)aux.transform.GetChild(3).GetComponent(typeof(UnityEngine.UI.Text))).text = "0";
             i++;
         }
     }
@@ -94,8 +91,7 @@ public class RecordsLoader : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void ResetInterface() {
         UnityEngine.GameObject[] lines = UnityEngine.GameObject.FindGameObjectsWithTag("Record_Line");
-        int index = 0;
-        for (int count = ((System.Array)lines).Length; index < count; index++) UnityEngine.Object.Destroy(lines[index].gameObject);
+        for (int index = 0; index < lines.Length; index++) UnityEngine.Object.Destroy(lines[index].gameObject);
         GetRecords();
     }
 }

@@ -32,31 +32,29 @@ public class srcButtonLevel : UnityEngine.MonoBehaviour {
         LevelStatus = 2;
     }
     public virtual void Start() {
-        Anim = (UnityEngine.Animator)(object)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.Animator));
-        int.TryParse(((UnityEngine.Object)((UnityEngine.Component)this).gameObject).name, out UIRecordLevel);
+        Anim = (UnityEngine.Animator)GetComponent(typeof(UnityEngine.Animator));
+        int.TryParse(gameObject.name, out UIRecordLevel);
         LevelNum = UIRecordLevel;
         // One slot per level, each "999.999" meaning no time yet; these defaults are only saved
         // when no file exists.
         Records = new string[150];
-        int index;
-        for (index = 0; index < 150; index++) Records[index] = "999.999";
+        for (int index = 0; index < 150; index++) Records[index] = "999.999";
         File_Name = UnityEngine.Application.persistentDataPath + "/Data.cjr";
         if (!System.IO.File.Exists(File_Name)) WriteFile(); else ReadFile();
-        float record;
         // A time other than 999.999 means the level is completed: stars are counted and CameraMgr
         // is told about this level.
         if (getRecord().ToString() != "999.999") {
-            record = getRecord();
+            float record = getRecord();
             CheckStars(record);
             LevelStatus = 2;
-            ((CameraMgr)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(CameraMgr))).updateNextLevel(UIRecordLevel);
+            ((CameraMgr)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(CameraMgr))).updateNextLevel(UIRecordLevel);
         } else LevelStatus = 0;
         UpdateLevelStatus();
     }
     public virtual void Update() {
         // Polled every frame; a level becomes playable once CameraMgr allows it, but a completed
         // level is never downgraded.
-        if (((CameraMgr)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(CameraMgr))).checkNextLevel(UIRecordLevel) && LevelStatus < 2) {
+        if (((CameraMgr)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(CameraMgr))).checkNextLevel(UIRecordLevel) && LevelStatus < 2) {
             LevelStatus = 1;
             UpdateLevelStatus();
         }
@@ -93,15 +91,14 @@ public class srcButtonLevel : UnityEngine.MonoBehaviour {
             stars = 1;
             ((UnityEngine.UI.Graphic)Star3).color = ((UnityEngine.UI.Graphic)Star2).color = (UnityEngine.Color)star_locked_color;
         } else ((UnityEngine.UI.Graphic)Star3).color = ((UnityEngine.UI.Graphic)Star2).color = ((UnityEngine.UI.Graphic)Star1).color = (UnityEngine.Color)star_locked_color;
-        srcLevelSelectorController selector = null;
-        selector = (srcLevelSelectorController)(object)UnityEngine.GameObject.FindGameObjectWithTag("World1").GetComponent("srcLevelSelectorController");
+        srcLevelSelectorController selector = (srcLevelSelectorController)UnityEngine.GameObject.FindGameObjectWithTag("World1").GetComponent("srcLevelSelectorController");
         // Each completed button adds its stars once, from Start, to the world total.
         selector.starworld1count = selector.starworld1count + stars;
     }
     public virtual void LoadLevel() {
         // A locked level only plays the jump animation; otherwise the scene named like this button
         // loads.
-        if (LevelStatus == 0) Anim.SetTrigger("jump"); else UnityEngine.Application.LoadLevel(((UnityEngine.Object)((UnityEngine.Component)this).gameObject).name);
+        if (LevelStatus == 0) Anim.SetTrigger("jump"); else UnityEngine.Application.LoadLevel(gameObject.name);
     }
     public virtual void WriteFile() => System.IO.File.WriteAllLines(File_Name, Records);
     public virtual void ReadFile() => Records = System.IO.File.ReadAllLines(File_Name);

@@ -40,6 +40,6 @@ public class srcLevelSelectorController : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void back(int counterNum) {
         group1();
-        ((CameraMgr)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(CameraMgr))).posCam(counterNum);
+        ((CameraMgr)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(CameraMgr))).posCam(counterNum);
     }
 }
